@@ -161,8 +161,10 @@ namespace DSMapEditor
                 if (!path.ToLower().EndsWith(".bmp")) return null;
 
                 // Copying into a new Bitmap unlinks the result from the loaded image. The loaded
-                // image itself is not disposed here.
-                Image img = new Bitmap(Image.FromFile(path));
+                // image itself is not disposed here. The copy gets the 96 DPI that Windows gives a
+                // new bitmap; Mono's new bitmaps report 0.
+                Bitmap img = new Bitmap(Image.FromFile(path));
+                img.SetResolution(TexEng.IMAGE_COMPATIBLE_DPI, TexEng.IMAGE_COMPATIBLE_DPI);
                 // A texture is accepted only at 96 DPI and only in 24-bit RGB or 32-bit ARGB or
                 // PArgb format. Anything else returns null, and callers show that as a bad image.
                 if (img.HorizontalResolution == 96.0f && img.VerticalResolution == 96.0f &&
@@ -196,10 +198,10 @@ namespace DSMapEditor
                 if (crucifix) RefreshWallSelection();
             }
 
-            int startx, endx, starty, endy;
+            int startx, endx;
             // This assumes a document is loaded. Callers reach this point only after Document is
             // assigned, or behind a document null check.
-            document.GetMapExtents(out startx, out endx, out starty, out endy);
+            document.GetMapExtents(out startx, out endx);
             this.Text = string.Format("({0}, {1})", startx.ToString(), endx.ToString());
         }
 
@@ -210,12 +212,12 @@ namespace DSMapEditor
         {
             if (document != null && currentCube != null)
             {
-                picTexFloor.Image = (currentCube.TexIndex[MapCube.FLOOR] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.FLOOR]] : null);
-                picTexCeiling.Image = (currentCube.TexIndex[MapCube.CEILING] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.CEILING]] : null);
-                picTexNorth.Image = (currentCube.TexIndex[MapCube.NORTH] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.NORTH]] : null);
-                picTexEast.Image = (currentCube.TexIndex[MapCube.EAST] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.EAST]] : null);
-                picTexSouth.Image = (currentCube.TexIndex[MapCube.SOUTH] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.SOUTH]] : null);
-                picTexWest.Image = (currentCube.TexIndex[MapCube.WEST] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.WEST]] : null);
+                picTexFloor.Image = (currentCube.TexIndex[MapCube.SIDE_FLOOR] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_FLOOR]] : null);
+                picTexCeiling.Image = (currentCube.TexIndex[MapCube.SIDE_CEILING] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_CEILING]] : null);
+                picTexNorth.Image = (currentCube.TexIndex[MapCube.SIDE_NORTH] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_NORTH]] : null);
+                picTexEast.Image = (currentCube.TexIndex[MapCube.SIDE_EAST] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_EAST]] : null);
+                picTexSouth.Image = (currentCube.TexIndex[MapCube.SIDE_SOUTH] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_SOUTH]] : null);
+                picTexWest.Image = (currentCube.TexIndex[MapCube.SIDE_WEST] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_WEST]] : null);
             }
             else
             {
@@ -316,19 +318,19 @@ namespace DSMapEditor
             // The red dots at the corners mark that a floor or ceiling texture is set. Orange
             // spokes from the center mark textured walls, and a black edge marks an untextured
             // wall.
-            if (cube.TexIndex[MapCube.FLOOR] != -1) surface.DrawEllipse(Pens.Red, x + 3, bottom - 7, 4, 4);
-            if (cube.TexIndex[MapCube.CEILING] != -1) surface.DrawEllipse(Pens.Red, x + 3, y + 3, 4, 4);
+            if (cube.TexIndex[MapCube.SIDE_FLOOR] != -1) surface.DrawEllipse(Pens.Red, x + 3, bottom - 7, 4, 4);
+            if (cube.TexIndex[MapCube.SIDE_CEILING] != -1) surface.DrawEllipse(Pens.Red, x + 3, y + 3, 4, 4);
 
-            if (cube.TexIndex[MapCube.NORTH] != -1) surface.DrawLine(pnHighlight, xCenter, yCenter, xCenter, y);
+            if (cube.TexIndex[MapCube.SIDE_NORTH] != -1) surface.DrawLine(pnHighlight, xCenter, yCenter, xCenter, y);
             else surface.DrawLine(pn, x, y, right, y);
 
-            if (cube.TexIndex[MapCube.EAST] != -1) surface.DrawLine(pnHighlight, xCenter, yCenter, right, yCenter);
+            if (cube.TexIndex[MapCube.SIDE_EAST] != -1) surface.DrawLine(pnHighlight, xCenter, yCenter, right, yCenter);
             else surface.DrawLine(pn, right, y, right, bottom);
 
-            if (cube.TexIndex[MapCube.SOUTH] != -1) surface.DrawLine(pnHighlight, xCenter, yCenter, xCenter, bottom);
+            if (cube.TexIndex[MapCube.SIDE_SOUTH] != -1) surface.DrawLine(pnHighlight, xCenter, yCenter, xCenter, bottom);
             else surface.DrawLine(pn, x, bottom, right, bottom);
 
-            if (cube.TexIndex[MapCube.WEST] != -1) surface.DrawLine(pnHighlight, xCenter, yCenter, x, yCenter);
+            if (cube.TexIndex[MapCube.SIDE_WEST] != -1) surface.DrawLine(pnHighlight, xCenter, yCenter, x, yCenter);
             else surface.DrawLine(pn, x, y, x, bottom);
 
         }

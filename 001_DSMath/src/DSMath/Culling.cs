@@ -102,8 +102,8 @@ namespace DSMath
             {
                 map[i].CalculateDistance(fpsCamera.Position);
             }
-            // reuse map as it is already structured for SortInsert
-            Sort.InsertSort(ref map);
+            // sort the walls of this cell nearest first, for DrawMap to draw back to front
+            Sort.InsertSort(ref wallArray);
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System;
+using System.Collections.Generic;
 
 namespace DSMath
 {
@@ -264,6 +265,23 @@ namespace DSMath
 
             upper = btUpper;
             lower = btLower;
+        }
+
+        /// <summary>
+        /// Takes the map's textures and splits each into the upper and lower halves that textured drawing uses.
+        /// </summary>
+        /// <param name="mapTextures">The textures, indexed as the walls' texture numbers.</param>
+        public void LoadTextures(List<Image> mapTextures)
+        {
+            numTextures = mapTextures.Count;
+            textures = new Bitmap[numTextures, 2];
+            texRects = new Rectangle[numTextures];
+            for (int i = 0; i < numTextures; i++)
+            {
+                Image texture = mapTextures[i];
+                SplitSquareTexture(ref texture, out textures[i, 0], out textures[i, 1]);
+                texRects[i] = new Rectangle(0, 0, texture.Width, texture.Height);
+            }
         }
 
         public SceneRenderingMode RenderMode

@@ -1,0 +1,52 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using DSMath;
+
+namespace RenderMap
+{
+    /// <summary>
+    /// Renders one frame of a map saved by the editor, seen from its start camera, into a PNG file.
+    /// </summary>
+    static class Program
+    {
+        /// <summary>
+        /// RenderMap map.dsm frame.png [wireframe]
+        /// </summary>
+        static int Main(string[] args)
+        {
+            if (args.Length < 2)
+            {
+                Console.Error.WriteLine("usage: RenderMap map.dsm frame.png [wireframe]");
+                return 1;
+            }
+
+            Map map = Map.FromFile(args[0]);
+            Camera cam = map.StartCam;
+            // centres the mouse, which the camera reads as a turn of the view
+            cam.InitCamera();
+
+            Bitmap frame = new Bitmap(Camera.DEFAULT_SCREEN_WIDTH, Camera.DEFAULT_SCREEN_HEIGHT);
+            using (Graphics screen = Graphics.FromImage(frame))
+            using (TexEng engine = new TexEng(frame.Size, PixelFormat.Format32bppArgb, screen, 10, 0.9f))
+            {
+                engine.LoadTextures(map.MapTextures);
+                engine.RenderMode = args.Length > 2 && args[2] == "wireframe" ?
+                    TexEng.SceneRenderingMode.Wireframe : TexEng.SceneRenderingMode.Textured;
+                Primitive.Cam = cam;
+                Primitive.Renderer = engine;
+
+                int width, depth;
+                map.GetMapExtents(out width, out depth);
+                Culling.InitAbstractMap(cam, map.GetWalls(), width, depth);
+
+                GameTimer timer = new GameTimer();
+                engine.Clear(Color.Black);
+                Culling.DrawMap(timer.GetElapsedTime());
+                engine.Present();
+            }
+            frame.Save(args[1], ImageFormat.Png);
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using DSMath;
+using Xunit;
+
+public class LibraryTests
+{
+    /// <summary>
+    /// A 5x5 room: red walls (texture 0) round a blue floor (texture 1), its start camera placed.
+    /// </summary>
+    static Map Room(Vector camera, Vector lookAt)
+    {
+        Map map = new Map();
+        map.MapTextures.Add(Helpers.Texture(Color.Red));
+        map.MapTextures.Add(Helpers.Texture(Color.Blue));
+        for (int x = 0; x < 5; x++)
+        {
+            for (int z = 0; z < 5; z++)
+            {
+                MapCube cube = Helpers.PutCube(map, x, z, 1, MapCube.SIDE_FLOOR);
+                if (x == 0) cube.TexIndex[MapCube.SIDE_WEST] = 0;
+                if (x == 4) cube.TexIndex[MapCube.SIDE_EAST] = 0;
+                if (z == 0) cube.TexIndex[MapCube.SIDE_SOUTH] = 0;
+                if (z == 4) cube.TexIndex[MapCube.SIDE_NORTH] = 0;
+            }
+        }
+        map.StartCam.PositionCamera(camera, lookAt, new Vector(0, 1, 0));
+        return map;
+    }
+
+    [Fact]
+    public void GameTimer_CountsTheSecondsSinceItsLastMark()
+    {
+        GameTimer timer = new GameTimer();
+        Thread.Sleep(200);
+        Assert.InRange(timer.GetElapsedTime(), 0.19f, 0.5f);
+
+        timer.Mark();
+        Assert.InRange(timer.GetElapsedTime(), 0f, 0.05f);
+    }
+
+    [Fact]
+    public void Camera_MovesAlongItsLookDirectionOnlyWhileUpIsHeld()
+    {
+        using (Form window = new Form())
+        {
+            window.Show();
+            Helpers.Focus(window);
+            Camera cam = new Camera();
+            cam.PositionCamera(new Vector(5, 1, 5), new Vector(0, 0, 1), new Vector(0, 1, 0));
+
+            cam.Update(0.5f);
+            Assert.Equal(5f, cam.Position.Z, 3);
+
+            Helpers.WhileTyping(window, "{UP}", Keys.Up, () => cam.Update(0.5f));
+            // speed 4 for half a second
+            Assert.Equal(7f, cam.Position.Z, 3);
+            Assert.Equal(5f, cam.Position.X, 3);
+
+            cam.Update(0.5f);
+            Assert.Equal(7f, cam.Position.Z, 3);
+        }
+    }
+
+    [Fact]
+    public void RenderMap_DrawsTheRoomTexturedAndShadedByDistance_OrItsTrianglesInWireframe()
+    {
+        Map map = Room(new Vector(5, 1, 1), new Vector(0, 0, 1));
+
+        Bitmap frame = Helpers.Render(map);
+        Color wall = frame.GetPixel(400, 300);       // the north wall, 9 units ahead
+        Color farFloor = frame.GetPixel(400, 420);
+        Color nearFloor = frame.GetPixel(400, 590);
+        Assert.True(wall.R > 60 && wall.G < 30 && wall.B < 30, wall.ToString());
+        Assert.True(farFloor.B > 60 && farFloor.R < 30, farFloor.ToString());
+        Assert.True(nearFloor.B > farFloor.B + 40, nearFloor + " " + farFloor);
+
+        Bitmap wires = Helpers.Render(map, "wireframe");
+        int green = 0;
+        for (int y = 0; y < wires.Height; y++)
+        {
+            for (int x = 0; x < wires.Width; x++)
+            {
+                Color c = wires.GetPixel(x, y);
+                if (c.ToArgb() == Color.DarkGreen.ToArgb())
+                    green++;
+                else
+                    Assert.Equal(Color.Black.ToArgb(), c.ToArgb());
+            }
+        }
+        Assert.True(green > 1000, green.ToString());
+    }
+
+    [Fact]
+    public void DrawMap_PaintsANearerWallOverAFartherOne()
+    {
+        // The room with a solid pillar at cell (2, 3): its four faces are blue walls of the cells round it.
+        Map map = Room(new Vector(9, 1, 7), new Vector(-1, 0, 0));
+        map.Cubes[2, 3] = null;
+        map.Cubes[3, 3].TexIndex[MapCube.SIDE_WEST] = 1;
+        map.Cubes[1, 3].TexIndex[MapCube.SIDE_EAST] = 1;
+        map.Cubes[2, 2].TexIndex[MapCube.SIDE_NORTH] = 1;
+        map.Cubes[2, 4].TexIndex[MapCube.SIDE_SOUTH] = 1;
+
+        // straight ahead, the pillar's east face stands 3 units away, the room's west wall 9
+        Color ahead = Helpers.Render(map).GetPixel(400, 310);
+        Assert.True(ahead.B > 60 && ahead.R < 30, ahead.ToString());
+    }
+}
