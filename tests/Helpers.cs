@@ -73,27 +73,48 @@ static class Helpers
     }
 
     /// <summary>
-    /// Answers the modal forms that open next, one step each in order, from a timer that runs
-    /// inside their message loops.
+    /// Runs a handler that opens modal forms and answers them, one step each in order, from a timer
+    /// that runs inside their message loops. A form that no step expects, or that a step left open,
+    /// is closed, so the test fails instead of waiting.
     /// </summary>
-    public static List<Form> Answer(params Action<Form>[] steps)
+    public static List<Form> WithDialogs(Action handler, params Action<Form>[] steps)
     {
         Queue<Action<Form>> left = new Queue<Action<Form>>(steps);
         List<Form> seen = new List<Form>();
+        Exception failure = null;
         Form[] before = Application.OpenForms.Cast<Form>().ToArray();
-        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-        timer.Interval = 200;
-        timer.Tick += (s, e) =>
+        using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
         {
-            Form open = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !before.Contains(f) && !seen.Contains(f));
-            if (open == null)
-                return;
-            seen.Add(open);
-            left.Dequeue()(open);
-            if (left.Count == 0)
-                timer.Stop();
-        };
-        timer.Start();
+            timer.Interval = 200;
+            timer.Tick += (s, e) =>
+            {
+                Form open = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !before.Contains(f));
+                if (open == null)
+                    return;
+                if (seen.Contains(open) || left.Count == 0 || failure != null)
+                {
+                    if (!seen.Contains(open))
+                        seen.Add(open);
+                    open.Close();
+                    return;
+                }
+                seen.Add(open);
+                try
+                {
+                    left.Dequeue()(open);
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                    open.Close();
+                }
+            };
+            timer.Start();
+            handler();
+        }
+        if (failure != null)
+            throw failure;
+        Assert.Equal(steps.Length, seen.Count);
         return seen;
     }
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -108,5 +110,77 @@ public class LibraryTests
         // straight ahead, the pillar's east face stands 3 units away, the room's west wall 9
         Color ahead = Helpers.Render(map).GetPixel(400, 310);
         Assert.True(ahead.B > 60 && ahead.R < 30, ahead.ToString());
+    }
+
+    [Fact]
+    public void MapFromFile_ThrowsForAMissingFile_AndGivesNullForOneThatIsNoMap()
+    {
+        string path = Helpers.TempFile("nomap.dsm");
+        File.WriteAllText(path, "not a map");
+        Assert.Null(Map.FromFile(path));
+        Assert.Throws<FileNotFoundException>(() => Map.FromFile(Helpers.TempFile("missing.dsm")));
+    }
+
+    [Fact]
+    public void GetWalls_MakesOneWallForEachTexturedSide_AndNoneForAnEmptyMap()
+    {
+        Map map = new Map();
+        Assert.Null(map.GetWalls());
+
+        Helpers.PutCube(map, 1, 2, 0, MapCube.SIDE_FLOOR).TexIndex[MapCube.SIDE_NORTH] = 3;
+        WallPart[] walls = map.GetWalls();
+        Assert.Equal(2, walls.Length);
+
+        Assert.True(walls[0].IsFloorOrCeiling);
+        Assert.Equal(0, walls[0].TextureNum);
+        Assert.All(walls[0].WPoints, p => Assert.Equal(0f, p.Y));
+        Assert.All(walls[0].WPoints, p => Assert.InRange(p.X, 2f, 4f));
+
+        Assert.False(walls[1].IsFloorOrCeiling);
+        Assert.Equal(3, walls[1].TextureNum);
+        Assert.All(walls[1].WPoints, p => Assert.Equal(6f, p.Z));
+    }
+
+    [Fact]
+    public void Camera_ProjectsAPointStraightAheadOntoTheScreenCentre_AndRefusesACornerBehindIt()
+    {
+        Camera cam = new Camera();
+        cam.PositionCamera(new Vector(2, 1, 3), new Vector(0, 0, 1), new Vector(0, 1, 0));
+        cam.Update(0);
+
+        Vector ahead = cam.WorldView * new Vector(2, 1, 8);
+        Assert.Equal(5f, ahead.Z, 3);
+        Vector[] screen = { new Vector(), new Vector(), new Vector(), new Vector() };
+        Assert.True(cam.ViewScreen(new[] { ahead, ahead, ahead, ahead }, ref screen));
+        Assert.Equal(new Point(400, 300), screen[0].To2DPointFromXY());
+
+        Vector behind = cam.WorldView * new Vector(2, 1, 2);
+        Assert.False(cam.ViewScreen(new[] { ahead, ahead, ahead, behind }, ref screen));
+    }
+
+    [Fact]
+    public void DrawPrimitive_SkipsBackFaces_TexturesNearTriangles_AndFillsFarOnesWithTheDarkestFog()
+    {
+        Bitmap screen = new Bitmap(100, 100);
+        using (Graphics g = Graphics.FromImage(screen))
+        using (TexEng engine = new TexEng(screen.Size, PixelFormat.Format32bppArgb, g, 4, 0.5f))
+        {
+            engine.LoadTextures(new List<Image> { Helpers.Texture(Color.Red) });
+            engine.RenderMode = TexEng.SceneRenderingMode.Textured;
+            Primitive.Renderer = engine;
+            engine.Clear(Color.Blue);
+
+            // the upper half of the square wound the other way round is turned away
+            new ScreenTriangle(new Point(0, 0), new Point(0, 99), new Point(99, 0), 0.1f, 0, true).Draw();
+            engine.Present();
+            Assert.Equal(Color.Blue.ToArgb(), screen.GetPixel(10, 10).ToArgb());
+
+            new ScreenTriangle(new Point(0, 0), new Point(99, 0), new Point(0, 99), 0.1f, 0, true).Draw();
+            // beyond the fog's range: held at distance 1, past the substitution distance
+            new ScreenTriangle(new Point(99, 99), new Point(99, 0), new Point(0, 99), 3f, 0, false).Draw();
+            engine.Present();
+            Assert.Equal(Color.Red.ToArgb(), screen.GetPixel(10, 10).ToArgb());
+            Assert.Equal(Color.Black.ToArgb(), screen.GetPixel(90, 90).ToArgb());
+        }
     }
 }
