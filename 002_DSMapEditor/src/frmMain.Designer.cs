@@ -175,7 +175,6 @@ namespace DSMapEditor
             this.cmuTextures.Name = "cmuTextures";
             this.cmuTextures.RightToLeft = System.Windows.Forms.RightToLeft.No;
             this.cmuTextures.Size = new System.Drawing.Size(153, 89);
-            this.cmuTextures.Visible = true;
             // 
             // addTextureToolStripMenuItem
             // 
