@@ -36,7 +36,7 @@ public class EditorTests
     }
 
     [Fact]
-    public void Nudge_MovesTheCubesOneCellAndPlaysItsSound()
+    public void Nudge_PlaysTheEmbeddedSoundAndMovesTheCubesOneCell()
     {
         using (frmMain editor = OpenEditorWithNewMap())
         {
@@ -44,6 +44,7 @@ public class EditorTests
             PictureBox grid = Get<PictureBox>(editor, "picMapGrid");
             Call(editor, "picMapGrid_MouseDoubleClick", grid, AtCell(editor, MouseButtons.Left, 0, 0));
             MapCube cube = doc.Cubes[0, 0];
+            Assert.NotNull(Get<System.Media.SoundPlayer>(editor, "sounder").Stream);
 
             Call(editor, "cmdNudge_Click", Get<Button>(editor, "cmdNudgeNorth"), EventArgs.Empty);
             Assert.Null(doc.Cubes[0, 0]);
