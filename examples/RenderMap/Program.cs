@@ -23,7 +23,7 @@ namespace RenderMap
 
             Map map = Map.FromFile(args[0]);
             Camera cam = map.StartCam;
-            // centres the mouse, which the camera reads as a turn of the view
+            // centres the mouse, so that the frame's update reads no turn of the view from it
             cam.InitCamera();
 
             Bitmap frame = new Bitmap(Camera.DEFAULT_SCREEN_WIDTH, Camera.DEFAULT_SCREEN_HEIGHT);
