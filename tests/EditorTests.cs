@@ -29,7 +29,7 @@ public class EditorTests
                 Assert.Equal(Color.Silver.ToArgb(), shot.GetPixel(12 * dx + dx / 2, cell * dy).ToArgb());
             }
 
-            Call(editor, "picMapGrid_MouseDoubleClick", grid, AtCell(editor, MouseButtons.Left, 3, 1));
+            OnCell(editor, "picMapGrid_MouseDoubleClick", MouseButtons.Left, 3, 1);
             Assert.True(doc.Cubes[3, 1].SWBCorner == new Vector(6, 0, 2));
             Assert.Equal("(4, 2)", editor.Text);
         }
@@ -41,8 +41,7 @@ public class EditorTests
         using (frmMain editor = OpenEditorWithNewMap())
         {
             Map doc = Document(editor);
-            PictureBox grid = Get<PictureBox>(editor, "picMapGrid");
-            Call(editor, "picMapGrid_MouseDoubleClick", grid, AtCell(editor, MouseButtons.Left, 0, 0));
+            OnCell(editor, "picMapGrid_MouseDoubleClick", MouseButtons.Left, 0, 0);
             MapCube cube = doc.Cubes[0, 0];
             Assert.NotNull(Get<System.Media.SoundPlayer>(editor, "sounder").Stream);
 
@@ -66,14 +65,13 @@ public class EditorTests
         using (frmMain editor = OpenEditorWithNewMap())
         {
             Map doc = Document(editor);
-            PictureBox grid = Get<PictureBox>(editor, "picMapGrid");
-            Call(editor, "picMapGrid_MouseDoubleClick", grid, AtCell(editor, MouseButtons.Left, 0, 0));
+            OnCell(editor, "picMapGrid_MouseDoubleClick", MouseButtons.Left, 0, 0);
 
             WhileTyping(editor, "+a", Keys.A, () =>
             {
-                Call(editor, "picMapGrid_MouseMove", grid, AtCell(editor, MouseButtons.Left, 1, 0));
-                Call(editor, "picMapGrid_MouseMove", grid, AtCell(editor, MouseButtons.Left, 2, 0));
-                Call(editor, "picMapGrid_MouseMove", grid, AtCell(editor, MouseButtons.Right, 1, 0));
+                OnCell(editor, "picMapGrid_MouseMove", MouseButtons.Left, 1, 0);
+                OnCell(editor, "picMapGrid_MouseMove", MouseButtons.Left, 2, 0);
+                OnCell(editor, "picMapGrid_MouseMove", MouseButtons.Right, 1, 0);
             });
             Assert.Null(doc.Cubes[1, 0]);
             MapCube copy = doc.Cubes[2, 0];
@@ -81,9 +79,9 @@ public class EditorTests
             Assert.True(copy.SWBCorner == new Vector(4, 0, 0));
 
             // without Shift, a left drag copies nothing
-            Call(editor, "picMapGrid_MouseDoubleClick", grid, AtCell(editor, MouseButtons.Left, 0, 0));
-            Call(editor, "picMapGrid_MouseMove", grid, AtCell(editor, MouseButtons.Left, 3, 0));
-            Call(editor, "picMapGrid_MouseUp", grid, AtCell(editor, MouseButtons.Left, 3, 0));
+            OnCell(editor, "picMapGrid_MouseDoubleClick", MouseButtons.Left, 0, 0);
+            OnCell(editor, "picMapGrid_MouseMove", MouseButtons.Left, 3, 0);
+            OnCell(editor, "picMapGrid_MouseUp", MouseButtons.Left, 3, 0);
             Assert.Null(doc.Cubes[3, 0]);
         }
     }
@@ -204,7 +202,7 @@ public class EditorTests
             PictureBox grid = Get<PictureBox>(editor, "picMapGrid");
             AddTexture(editor, WriteBmp("red.bmp", Color.Red));
             AddTexture(editor, WriteBmp("blue.bmp", Color.Blue));
-            Call(editor, "picMapGrid_MouseDoubleClick", grid, AtCell(editor, MouseButtons.Left, 0, 0));
+            OnCell(editor, "picMapGrid_MouseDoubleClick", MouseButtons.Left, 0, 0);
             MapCube cube = doc.Cubes[0, 0];
 
             // a drag of anything but a texture item, such as a file, is not taken

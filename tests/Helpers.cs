@@ -172,14 +172,15 @@ static class Helpers
     }
 
     /// <summary>
-    /// Mouse event arguments for the centre of a grid cell, on the grid as it is first shown.
+    /// Runs one of the grid's mouse handlers with the mouse at the centre of a cell, on the grid as
+    /// it is first shown.
     /// </summary>
-    public static MouseEventArgs AtCell(frmMain editor, MouseButtons button, int east, int north)
+    public static void OnCell(frmMain editor, string handler, MouseButtons button, int east, int north)
     {
         PictureBox grid = Get<PictureBox>(editor, "picMapGrid");
         int x = (2 * east + 1) * grid.Width / 50;
         int y = grid.Height - 1 - (2 * north + 1) * grid.Height / 50;
-        return new MouseEventArgs(button, 1, x, y, 0);
+        Call(editor, handler, grid, new MouseEventArgs(button, 1, x, y, 0));
     }
 
     public static Bitmap Snapshot(Control control)
