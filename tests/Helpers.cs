@@ -172,15 +172,15 @@ static class Helpers
     }
 
     /// <summary>
-    /// Runs one of the grid's mouse handlers with the mouse at the centre of a cell, on the grid as
-    /// it is first shown.
+    /// Runs one of the grid's mouse handlers with the mouse at the centre of a cell as it is drawn,
+    /// on the grid as it is first shown.
     /// </summary>
     public static void OnCell(frmMain editor, string handler, MouseButtons button, int east, int north)
     {
-        PictureBox grid = Get<PictureBox>(editor, "picMapGrid");
-        int x = (2 * east + 1) * grid.Width / 50;
-        int y = grid.Height - 1 - (2 * north + 1) * grid.Height / 50;
-        Call(editor, handler, grid, new MouseEventArgs(button, 1, x, y, 0));
+        int dx = Get<int>(editor, "dx"), dy = Get<int>(editor, "dy");
+        int x = east * dx + dx / 2;
+        int y = (24 - north) * dy + dy / 2;
+        Call(editor, handler, Get<PictureBox>(editor, "picMapGrid"), new MouseEventArgs(button, 1, x, y, 0));
     }
 
     public static Bitmap Snapshot(Control control)

@@ -472,11 +472,13 @@ namespace DSMapEditor
             sounder = new SoundPlayer(s);
 
             Rectangle rc = picMapGrid.ClientRectangle;
-            // There are 25 cells per axis, so the 500-pixel box gives 20-pixel cells. The
-            // remainder of an odd size is left unused. These values must be set before anything
+            // There are 25 cells per axis, so the 500-pixel box gives 20-pixel cells. A box scaled
+            // to another size is trimmed to whole cells, so that the mouse mapping, which uses the
+            // box's size, matches the cells drawn. These values must be set before anything
             // draws, because every cell position is a multiple of them.
             dx = rc.Width / CUBES_VISIBLE;
             dy = rc.Height / CUBES_VISIBLE;
+            picMapGrid.Size = new Size(dx * CUBES_VISIBLE, dy * CUBES_VISIBLE);
 
             picTexFloor.AllowDrop = picTexCeiling.AllowDrop
                     = picTexNorth.AllowDrop = picTexEast.AllowDrop = picTexSouth.AllowDrop = picTexWest.AllowDrop = true;
