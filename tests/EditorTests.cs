@@ -43,6 +43,7 @@ public class EditorTests
             Map doc = Document(editor);
             OnCell(editor, "picMapGrid_MouseDoubleClick", MouseButtons.Left, 0, 0);
             MapCube cube = doc.Cubes[0, 0];
+            Assert.NotNull(cube);
             Assert.NotNull(Get<System.Media.SoundPlayer>(editor, "sounder").Stream);
 
             Call(editor, "cmdNudge_Click", Get<Button>(editor, "cmdNudgeNorth"), EventArgs.Empty);
@@ -51,10 +52,13 @@ public class EditorTests
 
             Call(editor, "cmdNudge_Click", Get<Button>(editor, "cmdNudgeEast"), EventArgs.Empty);
             Assert.Same(cube, doc.Cubes[1, 1]);
+            // the walls are built from the corner, so it moves with the cube
+            Assert.True(cube.SWBCorner == new Vector(2, 0, 2));
 
             Call(editor, "cmdNudge_Click", Get<Button>(editor, "cmdNudgeSouth"), EventArgs.Empty);
             Call(editor, "cmdNudge_Click", Get<Button>(editor, "cmdNudgeWest"), EventArgs.Empty);
             Assert.Same(cube, doc.Cubes[0, 0]);
+            Assert.True(cube.SWBCorner == new Vector(0, 0, 0));
             Assert.Equal(1, doc.Cubes.Cast<MapCube>().Count(c => c != null));
         }
     }

@@ -805,6 +805,16 @@ namespace DSMapEditor
                 }
             }
 
+            // every cube left has moved, so each takes the corner of the cell it now fills, as in DupeCube
+            for (int x = 0; x < dcx; x++)
+            {
+                for (int y = 0; y < dcy; y++)
+                {
+                    if (document.Cubes[x, y] != null)
+                        document.Cubes[x, y].SWBCorner = SWBFromGridPos(new Point(x, y));
+                }
+            }
+
             UpdateGUI(false, true, true);
 
             // re-select currently selected cube
