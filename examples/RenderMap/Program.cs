@@ -22,6 +22,11 @@ namespace RenderMap
             }
 
             Map map = Map.FromFile(args[0]);
+            if (map == null)
+            {
+                Console.Error.WriteLine("RenderMap: " + args[0] + " holds no map");
+                return 1;
+            }
             Camera cam = map.StartCam;
             // centres the mouse, so that the frame's update reads no turn of the view from it
             cam.InitCamera();
