@@ -179,6 +179,15 @@ public class EditorTests
             Assert.Equal("Bad image.", shown[1].Text);
             Assert.Equal(2, list.Items.Count);
 
+            // an 8-bit bitmap is refused too
+            string gray = TempFile("gray8.bmp");
+            using (Bitmap indexed = new Bitmap(64, 64, System.Drawing.Imaging.PixelFormat.Format8bppIndexed))
+                indexed.Save(gray, System.Drawing.Imaging.ImageFormat.Bmp);
+            shown = WithDialogs(() => Call(editor, "addTextureToolStripMenuItem_Click", null, EventArgs.Empty),
+                ChooseFile(gray, "Open"), message => Click(message, "OK"));
+            Assert.Equal("Bad image.", shown[1].Text);
+            Assert.Equal(2, list.Items.Count);
+
             SelectTexture(editor, 0);
             WithDialogs(() => Call(editor, "changeTextureToolStripMenuItem_Click", null, EventArgs.Empty),
                 ChooseFile(TempFile("green.bmp"), "Open"));
@@ -234,6 +243,14 @@ public class EditorTests
             Assert.Equal(new[] { -1, -1, 0, -1, -1, -1 }, cube.TexIndex);
             Assert.Single(Get<ListView>(editor, "lstTexturePicker").Items.Cast<ListViewItem>());
             Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)Get<PictureBox>(editor, "picTexNorth").Image).GetPixel(5, 5).ToArgb());
+
+            // loading a map with no textures while the textured cube is selected
+            string empty = TempFile("empty.dsm");
+            Assert.True(new Map().Save(empty));
+            WithDialogs(() => Call(editor, "mnuFileLoad_Click", null, EventArgs.Empty),
+                question => Click(question, "No"), ChooseFile(empty, "Open"));
+            Assert.Empty(Get<ListView>(editor, "lstTexturePicker").Items);
+            Assert.Null(Get<PictureBox>(editor, "picTexNorth").Image);
         }
     }
 }

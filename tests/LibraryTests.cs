@@ -94,6 +94,9 @@ public class LibraryTests
             }
         }
         Assert.True(green > 1000, green.ToString());
+
+        // a map with no textured side draws nothing
+        Assert.Equal(Color.Black.ToArgb(), Helpers.Render(new Map()).GetPixel(400, 300).ToArgb());
     }
 
     [Fact]
@@ -112,6 +115,21 @@ public class LibraryTests
         Assert.True(ahead.B > 60 && ahead.R < 30, ahead.ToString());
     }
 
+    /// <summary>
+    /// A type that no map holds; counts the instances that deserializing makes.
+    /// </summary>
+    [Serializable]
+    public class NotAMapPart
+    {
+        public static int Made;
+
+        [System.Runtime.Serialization.OnDeserialized]
+        void Counted(System.Runtime.Serialization.StreamingContext context)
+        {
+            Made++;
+        }
+    }
+
     [Fact]
     public void MapFromFile_ThrowsForAMissingFile_AndGivesNullForOneThatIsNoMap()
     {
@@ -119,6 +137,51 @@ public class LibraryTests
         File.WriteAllText(path, "not a map");
         Assert.Null(Map.FromFile(path));
         Assert.Throws<FileNotFoundException>(() => Map.FromFile(Helpers.TempFile("missing.dsm")));
+
+        // a file holding another type: nothing of it is made
+        using (FileStream file = File.Create(path))
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(file, new NotAMapPart());
+        Assert.Null(Map.FromFile(path));
+        Assert.Equal(0, NotAMapPart.Made);
+    }
+
+    [Fact]
+    public void Vector_DividesAFloatByEachComponent_ComparesWithNull_AndNormalisesZeroToZero()
+    {
+        Assert.True(1 / new Vector(2, 4, 8) == new Vector(0.5f, 0.25f, 0.125f));
+
+        Vector none = null;
+        Assert.True(none == null);
+        Assert.False(new Vector() == null);
+        Assert.True(new Vector() != none);
+
+        Vector zero = new Vector();
+        zero.NormaliseThis();
+        Assert.True(zero == new Vector(0, 0, 0));
+    }
+
+    [Fact]
+    public void Camera_PitchesWithTheMouseAboutItsSideways_NoFurtherThanOneRadian()
+    {
+        Camera cam = new Camera();
+        cam.PositionCamera(new Vector(5, 1, 5), new Vector(1, 0, 1), new Vector(0, 1, 0));
+        cam.Update(0);
+
+        // 30 pixels down from the screen's centre turn the look a tenth of a radian down, still midway between x and z
+        Cursor.Position = new Point(400, 330);
+        cam.Update(0);
+        Assert.Equal(cam.LookAt.X, cam.LookAt.Z, 4);
+        Assert.Equal(-Math.Sin(0.1), cam.LookAt.Y, 4);
+
+        // a third of a radian up each frame stops at one radian
+        for (int i = 0; i < 6; i++)
+        {
+            Cursor.Position = new Point(400, 200);
+            cam.Update(0);
+        }
+        Assert.Equal(Math.Sin(1), cam.LookAt.Y, 3);
+        Assert.Equal(cam.LookAt.X, cam.LookAt.Z, 4);
+        Assert.True(cam.LookAt.Z > 0);
     }
 
     [Fact]

@@ -132,12 +132,15 @@ public class Camera
         {
             mYDiff = (float)(mYDiff / this.m_sensitivity);
             m_upDownTot -= mYDiff;
+            // past the limit of one radian up or down, only the part that reaches it is turned
             if (m_upDownTot > 1)
             {
+                mYDiff += m_upDownTot - 1;
                 m_upDownTot = 1;
             }
             else if (m_upDownTot < -1)
             {
+                mYDiff += m_upDownTot + 1;
                 m_upDownTot = -1;
             }
             RotateView(mYDiff, m_strafe.X, m_strafe.Y, m_strafe.Z);
@@ -163,17 +166,17 @@ public class Camera
         float cosTheta = (float)Math.Cos(angle);
         float sinTheta = (float)Math.Sin(angle);
 
-        newTarget.X = (cosTheta + (1 - cosTheta) * x) * m_lookAt.X;
+        newTarget.X = (cosTheta + (1 - cosTheta) * x * x) * m_lookAt.X;
         newTarget.X += ((1 - cosTheta) * x * y - z * sinTheta) * m_lookAt.Y;
         newTarget.X += ((1 - cosTheta) * x * z + y * sinTheta) * m_lookAt.Z;
 
         newTarget.Y = ((1 - cosTheta) * x * y + z * sinTheta) * m_lookAt.X;
-        newTarget.Y += (cosTheta + (1 - cosTheta) * y) * m_lookAt.Y;
+        newTarget.Y += (cosTheta + (1 - cosTheta) * y * y) * m_lookAt.Y;
         newTarget.Y += ((1 - cosTheta) * y * z - x * sinTheta) * m_lookAt.Z;
 
         newTarget.Z = ((1 - cosTheta) * x * z - y * sinTheta) * m_lookAt.X;
         newTarget.Z += ((1 - cosTheta) * y * z + x * sinTheta) * m_lookAt.Y;
-        newTarget.Z += (cosTheta + (1 - cosTheta) * z) * m_lookAt.Z;
+        newTarget.Z += (cosTheta + (1 - cosTheta) * z * z) * m_lookAt.Z;
 
         this.m_target = m_position + newTarget;
     }

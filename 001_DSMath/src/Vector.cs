@@ -39,6 +39,7 @@ public class Vector
     /// <returns>Whether or not the vectors are equal.</returns>
     public static bool operator ==(Vector v1, Vector v2)
     {
+        if ((object)v1 == null || (object)v2 == null) return (object)v1 == (object)v2;
         return v1.X == v2.X && v1.Y == v2.Y && v1.Z == v2.Z;
     }
 
@@ -50,6 +51,7 @@ public class Vector
     /// <returns>Whether or not the vectors are unequal.</returns>
     public static bool operator !=(Vector v1, Vector v2)
     {
+        if ((object)v1 == null || (object)v2 == null) return (object)v1 != (object)v2;
         return v1.X != v2.X || v1.Y != v2.Y || v1.Z != v2.Z;
     }
 
@@ -119,12 +121,12 @@ public class Vector
     /// <summary>
     /// Divides a float by a vector.
     /// </summary>
-    /// <param name="fTImes">The float to divide by.</param>
-    /// <param name="v1">The vector to divide.</param>
+    /// <param name="fTimes">The float to divide.</param>
+    /// <param name="v1">The vector whose components divide it.</param>
     /// <returns>The resulting Vector</returns>
     public static Vector operator /(float fTimes, Vector v1)
     {
-        return new Vector(v1.X / fTimes, v1.Y / fTimes, v1.Z / fTimes);
+        return new Vector(fTimes / v1.X, fTimes / v1.Y, fTimes / v1.Z);
     }
 
 
@@ -155,11 +157,12 @@ public class Vector
     }
     /// <summary>
     /// Normalises the vector.  Thus, the vector values are 
-    /// modified.
+    /// modified.  A zero vector stays as it is, as in Normalise.
     /// </summary>
     public void NormaliseThis()
     {
         float m = this.Magnitude();
+        if (m == 0) return;
 
         fX = fX / m;
         fY = fY / m;
@@ -192,7 +195,8 @@ public class Vector
         float mag1 = Magnitude();
         float mag2 = v2.Magnitude();
 
-        return (float)Math.Acos((fX * v2.X + fY * v2.Y + fZ * v2.Z) / (mag1 * mag2));
+        // rounding can take the cosine just past 1 or -1, where Acos gives NaN
+        return (float)Math.Acos(Math.Max(-1.0f, Math.Min(1.0f, (fX * v2.X + fY * v2.Y + fZ * v2.Z) / (mag1 * mag2))));
     }
 
     /// <summary>

@@ -44,11 +44,13 @@ namespace DSMapEditor
             set
             {
                 document = value;
+                // The selection belongs to the old map, so it is dropped before anything draws.
+                cubeIndex = new Point();
+                currentCube = null;
                 // The order matters here. Scroll bars and the offset must fit the new Cubes array
                 // before CubeSelection indexes it and before the repaint.
                 SetScrollBars();
-                // Selection goes back to cube (0,0). Any earlier index could fall outside a
-                // smaller loaded map.
+                // Selection goes back to cube (0,0).
                 CubeSelection = new Point();
                 UpdateGUI(true, true, true);
             }
@@ -160,17 +162,22 @@ namespace DSMapEditor
             {
                 if (!path.ToLower().EndsWith(".bmp")) return null;
 
-                // Copying into a new Bitmap unlinks the result from the loaded image. The loaded
-                // image itself is not disposed here. The copy gets the 96 DPI that Windows gives a
-                // new bitmap; Mono's new bitmaps report 0.
-                Bitmap img = new Bitmap(Image.FromFile(path));
+                // Copying into a new Bitmap unlinks the result from the loaded image, which is then
+                // released so that the file is not held. The copy gets the 96 DPI that Windows gives
+                // a new bitmap; Mono's new bitmaps report 0.
+                Image loaded = Image.FromFile(path);
+                Bitmap img = new Bitmap(loaded);
+                PixelFormat format = loaded.PixelFormat;
+                loaded.Dispose();
                 img.SetResolution(TexEng.IMAGE_COMPATIBLE_DPI, TexEng.IMAGE_COMPATIBLE_DPI);
                 // A texture is accepted only at 96 DPI and only in 24-bit RGB or 32-bit ARGB or
-                // PArgb format. Anything else returns null, and callers show that as a bad image.
+                // PArgb format. The format is the file's, as every copy is 32-bit ARGB; the DPI is
+                // the copy's, as Mono reads none from a BMP file. Anything else returns null, and
+                // callers show that as a bad image.
                 if (img.HorizontalResolution == 96.0f && img.VerticalResolution == 96.0f &&
-                    (img.PixelFormat == PixelFormat.Format32bppPArgb ||
-                     img.PixelFormat == PixelFormat.Format32bppArgb ||
-                     img.PixelFormat == PixelFormat.Format24bppRgb))
+                    (format == PixelFormat.Format32bppPArgb ||
+                     format == PixelFormat.Format32bppArgb ||
+                     format == PixelFormat.Format24bppRgb))
                     return img;
                 else
                     return null;
@@ -382,7 +389,8 @@ namespace DSMapEditor
             {
                 // The 2-pixel pen is inset by 1 pixel and shrunk by 2 pixels so it stays inside
                 // the cell. The next DrawSingleCube of this cell then covers it fully.
-                g.DrawRectangle(new Pen(Color.Red, 2.0f), new Rectangle(
+                using (Pen highlight = new Pen(Color.Red, 2.0f))
+                    g.DrawRectangle(highlight, new Rectangle(
                         (cubeIndex.X - gridDrawOffset.X) * dx + 1,
                         ((CUBES_VISIBLE - 1) - (cubeIndex.Y - gridDrawOffset.Y)) * dy + 1,
                         dx - 2,
@@ -390,6 +398,9 @@ namespace DSMapEditor
             }
 
             DrawCameraPosition(g);
+
+            if (surface == null)
+                g.Dispose();
         }
 
         /// <summary>
@@ -755,9 +766,9 @@ namespace DSMapEditor
                 // nudge texture array contents north...
                 for (int x = 0; x < dcx; x++)
                 {
-                    // In this loop y runs up to dcx rather than dcy. The loop walks from the top
-                    // down so that each cube moves before its source cell is overwritten.
-                    for (int y = dcx - 1; y > 0; y--)
+                    // The loop walks from the top down so that each cube moves before its source
+                    // cell is overwritten.
+                    for (int y = dcy - 1; y > 0; y--)
                     {
                         document.Cubes[x, y] = document.Cubes[x, y - 1];
                     }

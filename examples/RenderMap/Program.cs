@@ -43,7 +43,8 @@ namespace RenderMap
 
                 int width, depth;
                 map.GetMapExtents(out width, out depth);
-                Culling.InitAbstractMap(cam, map.GetWalls(), width, depth);
+                // a map with no textured side has no walls, and so an empty frame
+                Culling.InitAbstractMap(cam, map.GetWalls() ?? new WallPart[0], width, depth);
 
                 GameTimer timer = new GameTimer();
                 engine.Clear(Color.Black);

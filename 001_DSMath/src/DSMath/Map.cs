@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Drawing;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace DSMath
@@ -47,15 +48,35 @@ namespace DSMath
             try
             {
                 BinaryFormatter formatter = new BinaryFormatter();
-                FileStream stream = new FileStream(path, FileMode.Open,
-                    FileAccess.Read, FileShare.None);
-                result = (Map)formatter.Deserialize(stream);
-                stream.Close();
+                formatter.Binder = new MapFileBinder();
+                using (FileStream stream = new FileStream(path, FileMode.Open,
+                    FileAccess.Read, FileShare.None))
+                {
+                    result = (Map)formatter.Deserialize(stream);
+                    stream.Close();
+                }
                 return result;
             }
             catch
             {
                 return null;
+            }
+        }
+
+        /// <summary>
+        /// Lets a map file name only the types that a saved Map is made of: this library's own,
+        /// the texture list and its bitmaps, and the camera's screen size. Any other type stops
+        /// the reading before an instance of it is made.
+        /// </summary>
+        private sealed class MapFileBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || (type.Assembly != typeof(Map).Assembly && type != typeof(List<Image>) &&
+                    type != typeof(Image) && type != typeof(Bitmap) && type != typeof(Size)))
+                    throw new SerializationException(typeName + " is not part of a map.");
+                return type;
             }
         }
 
@@ -81,12 +102,14 @@ namespace DSMath
             try
             {
                 BinaryFormatter formatter = new BinaryFormatter();
-                FileStream stream = new FileStream(path, FileMode.Create,
-                    FileAccess.Write, FileShare.None);
-                formatter.Serialize(stream, this);
+                using (FileStream stream = new FileStream(path, FileMode.Create,
+                    FileAccess.Write, FileShare.None))
+                {
+                    formatter.Serialize(stream, this);
 
-                stream.Flush();
-                stream.Close();
+                    stream.Flush();
+                    stream.Close();
+                }
 
                 return true;
             }

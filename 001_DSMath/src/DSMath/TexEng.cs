@@ -120,7 +120,8 @@ namespace DSMath
         /// </summary>
         public void Clear(Color background)
         {
-            grBuffer.FillRectangle(new SolidBrush(background), 0, 0, buffer.Width, buffer.Height);
+            using (Brush brush = new SolidBrush(background))
+                grBuffer.FillRectangle(brush, 0, 0, buffer.Width, buffer.Height);
         }
         /// <summary>
         /// Displays the rendered scene.
@@ -156,7 +157,8 @@ namespace DSMath
                         // Triangles at or beyond the substitution distance get a flat gray fill
                         // instead of a texture, which is cheaper to draw.
                         if (t.Distance >= polygonSubstitutionDistance)
-                            grBuffer.FillPolygon(GetFogBrush(t.Distance), new PointF[]{t.A,t.B,t.C});
+                            using (Brush fogBrush = GetFogBrush(t.Distance))
+                                grBuffer.FillPolygon(fogBrush, new PointF[]{t.A,t.B,t.C});
                         else
                         {
                             Point p;
@@ -250,6 +252,7 @@ namespace DSMath
             // Blanks the lower-right triangle of the upper copy; ending the diagonal two pixels in
             // overlaps the two halves slightly so no gap shows along the seam.
             gr.FillPolygon(killBrush, new Point[] { new Point(x1, y2), new Point(x2, y1 + 2), new Point(x2, y2) });
+            gr.Dispose();
 
             gr = Graphics.FromImage(btLower);
             gr.CompositingMode = CompositingMode.SourceCopy;
@@ -259,6 +262,7 @@ namespace DSMath
             gr.FillPolygon(killBrush, new Point[] { new Point(x1, y1), new Point(x2, y1), new Point(x1, y2 - 2) });
 
             gr.Dispose();
+            killBrush.Dispose();
 
             btUpper.MakeTransparent(killColor);
             btLower.MakeTransparent(killColor);
