@@ -172,21 +172,19 @@ public class EditorTests
             AddTexture(editor, WriteBmp("blue.bmp", Color.Blue));
             Assert.Equal(2, list.Items.Count);
 
+            // a file that is no bitmap, and an 8-bit bitmap, are both refused
             string png = TempFile("green.png");
             new Bitmap(WriteBmp("green.bmp", Color.Lime)).Save(png, System.Drawing.Imaging.ImageFormat.Png);
-            var shown = WithDialogs(() => Call(editor, "addTextureToolStripMenuItem_Click", null, EventArgs.Empty),
-                ChooseFile(png, "Open"), message => Click(message, "OK"));
-            Assert.Equal("Bad image.", shown[1].Text);
-            Assert.Equal(2, list.Items.Count);
-
-            // an 8-bit bitmap is refused too
             string gray = TempFile("gray8.bmp");
             using (Bitmap indexed = new Bitmap(64, 64, System.Drawing.Imaging.PixelFormat.Format8bppIndexed))
                 indexed.Save(gray, System.Drawing.Imaging.ImageFormat.Bmp);
-            shown = WithDialogs(() => Call(editor, "addTextureToolStripMenuItem_Click", null, EventArgs.Empty),
-                ChooseFile(gray, "Open"), message => Click(message, "OK"));
-            Assert.Equal("Bad image.", shown[1].Text);
-            Assert.Equal(2, list.Items.Count);
+            foreach (string refused in new[] { png, gray })
+            {
+                var shown = WithDialogs(() => Call(editor, "addTextureToolStripMenuItem_Click", null, EventArgs.Empty),
+                    ChooseFile(refused, "Open"), message => Click(message, "OK"));
+                Assert.Equal("Bad image.", shown[1].Text);
+                Assert.Equal(2, list.Items.Count);
+            }
 
             SelectTexture(editor, 0);
             WithDialogs(() => Call(editor, "changeTextureToolStripMenuItem_Click", null, EventArgs.Empty),
