@@ -74,58 +74,58 @@ namespace DSMath
             Vector Yoffset = swbCorner + Ylen;
             Vector YZoffset = Yoffset + Zlen;
             Vector Zoffset = swbCorner + Zlen;
-            Vector sw = swbCorner, se = Yoffset,
-                sn = YZoffset, ss = Zoffset, ne = se + Xlen, ns = sn + Xlen,
-                nw = Zoffset + Xlen, nn = sw + Xlen;
+            Vector swBottom = swbCorner, swTop = Yoffset,
+                nwTop = YZoffset, nwBottom = Zoffset, seTop = swTop + Xlen, neTop = nwTop + Xlen,
+                neBottom = Zoffset + Xlen, seBottom = swBottom + Xlen;
             points = new Vector[6, 4];
             if (this.TexIndex[0] > -1)
             {
                 //floor
-                this.points[0, 0] = sw;
-                this.points[0, 1] = ss;
-                this.points[0, 2] = nw;
-                this.points[0, 3] = nn;
+                this.points[0, 0] = swBottom;
+                this.points[0, 1] = nwBottom;
+                this.points[0, 2] = neBottom;
+                this.points[0, 3] = seBottom;
 
             }
             if (this.TexIndex[1] > -1)
             {
                 //ceiling
-                this.points[1, 0] = ne;
-                this.points[1, 1] = ns;
-                this.points[1, 2] = sn;
-                this.points[1, 3] = se;
+                this.points[1, 0] = seTop;
+                this.points[1, 1] = neTop;
+                this.points[1, 2] = nwTop;
+                this.points[1, 3] = swTop;
             }
             if (this.TexIndex[2] > -1)
             {
                 //north
-                this.points[2, 0] = sn;
-                this.points[2, 1] = ns;
-                this.points[2, 2] = nw;
-                this.points[2, 3] = ss;
+                this.points[2, 0] = nwTop;
+                this.points[2, 1] = neTop;
+                this.points[2, 2] = neBottom;
+                this.points[2, 3] = nwBottom;
             }
             if (this.TexIndex[3] > -1)
             {
                 //east
-                this.points[3, 0] = ns;
-                this.points[3, 1] = ne;
-                this.points[3, 2] = nn;
-                this.points[3, 3] = nw;
+                this.points[3, 0] = neTop;
+                this.points[3, 1] = seTop;
+                this.points[3, 2] = seBottom;
+                this.points[3, 3] = neBottom;
             }
             if (this.TexIndex[4] > -1)
             {
                 //south
-                this.points[4, 0] = ne;
-                this.points[4, 1] = se;
-                this.points[4, 2] = sw;
-                this.points[4, 3] = nn;
+                this.points[4, 0] = seTop;
+                this.points[4, 1] = swTop;
+                this.points[4, 2] = swBottom;
+                this.points[4, 3] = seBottom;
             }
             if (this.TexIndex[5] > -1)
             {
                 //west
-                this.points[5, 0] = se;
-                this.points[5, 1] = sn;
-                this.points[5, 2] = ss;
-                this.points[5, 3] = sw;
+                this.points[5, 0] = swTop;
+                this.points[5, 1] = nwTop;
+                this.points[5, 2] = nwBottom;
+                this.points[5, 3] = swBottom;
             }
 
             List<WallPart> parts = new List<WallPart>();
