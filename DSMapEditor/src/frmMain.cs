@@ -91,7 +91,7 @@ namespace DSMapEditor
                 OpenFileDialog dlg = new OpenFileDialog();
                 dlg.Filter = "DoomSharp Map Files|*.dsm";
                 dlg.InitialDirectory = lastFolderUsed != null ? lastFolderUsed : "C:\\";
-                dlg.DefaultExt = "dsm";
+                dlg.DefaultExt = Map.MAP_FILENAME_EXTENSION;
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
                     Document = Map.FromFile(dlg.FileName);
@@ -122,7 +122,7 @@ namespace DSMapEditor
             SaveFileDialog dlg = new SaveFileDialog();
             dlg.Filter = "DoomSharp Map Files|*.dsm";
             dlg.InitialDirectory = lastFolderUsed != null ? lastFolderUsed : "C:\\";
-            dlg.DefaultExt = "dsm";
+            dlg.DefaultExt = Map.MAP_FILENAME_EXTENSION;
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 document.Save(dlg.FileName);
@@ -174,7 +174,7 @@ namespace DSMapEditor
                 // PArgb format. The format is the file's, as every copy is 32-bit ARGB; the DPI is
                 // the copy's, as Mono reads none from a BMP file. Anything else returns null, and
                 // callers show that as a bad image.
-                if (img.HorizontalResolution == 96.0f && img.VerticalResolution == 96.0f &&
+                if (img.HorizontalResolution == TexEng.IMAGE_COMPATIBLE_DPI && img.VerticalResolution == TexEng.IMAGE_COMPATIBLE_DPI &&
                     (format == PixelFormat.Format32bppPArgb ||
                      format == PixelFormat.Format32bppArgb ||
                      format == PixelFormat.Format24bppRgb))
@@ -219,12 +219,12 @@ namespace DSMapEditor
         {
             if (document != null && currentCube != null)
             {
-                picTexFloor.Image = (currentCube.TexIndex[MapCube.SIDE_FLOOR] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_FLOOR]] : null);
-                picTexCeiling.Image = (currentCube.TexIndex[MapCube.SIDE_CEILING] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_CEILING]] : null);
-                picTexNorth.Image = (currentCube.TexIndex[MapCube.SIDE_NORTH] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_NORTH]] : null);
-                picTexEast.Image = (currentCube.TexIndex[MapCube.SIDE_EAST] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_EAST]] : null);
-                picTexSouth.Image = (currentCube.TexIndex[MapCube.SIDE_SOUTH] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_SOUTH]] : null);
-                picTexWest.Image = (currentCube.TexIndex[MapCube.SIDE_WEST] > -1 ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_WEST]] : null);
+                picTexFloor.Image = (currentCube.TexIndex[MapCube.SIDE_FLOOR] > MapCube.PANEL_ABSENT ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_FLOOR]] : null);
+                picTexCeiling.Image = (currentCube.TexIndex[MapCube.SIDE_CEILING] > MapCube.PANEL_ABSENT ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_CEILING]] : null);
+                picTexNorth.Image = (currentCube.TexIndex[MapCube.SIDE_NORTH] > MapCube.PANEL_ABSENT ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_NORTH]] : null);
+                picTexEast.Image = (currentCube.TexIndex[MapCube.SIDE_EAST] > MapCube.PANEL_ABSENT ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_EAST]] : null);
+                picTexSouth.Image = (currentCube.TexIndex[MapCube.SIDE_SOUTH] > MapCube.PANEL_ABSENT ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_SOUTH]] : null);
+                picTexWest.Image = (currentCube.TexIndex[MapCube.SIDE_WEST] > MapCube.PANEL_ABSENT ? document.MapTextures[currentCube.TexIndex[MapCube.SIDE_WEST]] : null);
             }
             else
             {
@@ -325,19 +325,19 @@ namespace DSMapEditor
             // The red dots at the corners mark that a floor or ceiling texture is set. Orange
             // spokes from the center mark textured walls, and a black edge marks an untextured
             // wall.
-            if (cube.TexIndex[MapCube.SIDE_FLOOR] != -1) surface.DrawEllipse(Pens.Red, x + 3, bottom - 7, 4, 4);
-            if (cube.TexIndex[MapCube.SIDE_CEILING] != -1) surface.DrawEllipse(Pens.Red, x + 3, y + 3, 4, 4);
+            if (cube.TexIndex[MapCube.SIDE_FLOOR] != MapCube.PANEL_ABSENT) surface.DrawEllipse(Pens.Red, x + 3, bottom - 7, 4, 4);
+            if (cube.TexIndex[MapCube.SIDE_CEILING] != MapCube.PANEL_ABSENT) surface.DrawEllipse(Pens.Red, x + 3, y + 3, 4, 4);
 
-            if (cube.TexIndex[MapCube.SIDE_NORTH] != -1) surface.DrawLine(pnHighlight, xCenter, yCenter, xCenter, y);
+            if (cube.TexIndex[MapCube.SIDE_NORTH] != MapCube.PANEL_ABSENT) surface.DrawLine(pnHighlight, xCenter, yCenter, xCenter, y);
             else surface.DrawLine(pn, x, y, right, y);
 
-            if (cube.TexIndex[MapCube.SIDE_EAST] != -1) surface.DrawLine(pnHighlight, xCenter, yCenter, right, yCenter);
+            if (cube.TexIndex[MapCube.SIDE_EAST] != MapCube.PANEL_ABSENT) surface.DrawLine(pnHighlight, xCenter, yCenter, right, yCenter);
             else surface.DrawLine(pn, right, y, right, bottom);
 
-            if (cube.TexIndex[MapCube.SIDE_SOUTH] != -1) surface.DrawLine(pnHighlight, xCenter, yCenter, xCenter, bottom);
+            if (cube.TexIndex[MapCube.SIDE_SOUTH] != MapCube.PANEL_ABSENT) surface.DrawLine(pnHighlight, xCenter, yCenter, xCenter, bottom);
             else surface.DrawLine(pn, x, bottom, right, bottom);
 
-            if (cube.TexIndex[MapCube.SIDE_WEST] != -1) surface.DrawLine(pnHighlight, xCenter, yCenter, x, yCenter);
+            if (cube.TexIndex[MapCube.SIDE_WEST] != MapCube.PANEL_ABSENT) surface.DrawLine(pnHighlight, xCenter, yCenter, x, yCenter);
             else surface.DrawLine(pn, x, y, x, bottom);
 
         }
@@ -653,7 +653,7 @@ namespace DSMapEditor
                 // A double click creates a cube only in an empty cell. An existing cube is just
                 // selected and keeps its textures.
                 if (document.Cubes[pt.X, pt.Y] == null)
-                    document.Cubes[pt.X, pt.Y] = new MapCube(SWBFromGridPos(pt), 2.0f);
+                    document.Cubes[pt.X, pt.Y] = new MapCube(SWBFromGridPos(pt), MapCube.DEFAULT_CUBE_WIDTH);
 
                 CubeSelection = pt;
             }
@@ -675,7 +675,7 @@ namespace DSMapEditor
                 {
                     if (currentCube != null)
                     {
-                        currentCube.TexIndex[GetWallNumberFromPicBox(sender)] = -1;
+                        currentCube.TexIndex[GetWallNumberFromPicBox(sender)] = MapCube.PANEL_ABSENT;
 
                         UpdateGUI(false, true, false);
                     }

@@ -78,7 +78,7 @@ namespace DSMath
                 nwTop = YZoffset, nwBottom = Zoffset, seTop = swTop + Xlen, neTop = nwTop + Xlen,
                 neBottom = Zoffset + Xlen, seBottom = swBottom + Xlen;
             points = new Vector[6, 4];
-            if (this.TexIndex[0] > -1)
+            if (this.TexIndex[0] > PANEL_ABSENT)
             {
                 //floor
                 this.points[0, 0] = swBottom;
@@ -87,7 +87,7 @@ namespace DSMath
                 this.points[0, 3] = seBottom;
 
             }
-            if (this.TexIndex[1] > -1)
+            if (this.TexIndex[1] > PANEL_ABSENT)
             {
                 //ceiling
                 this.points[1, 0] = seTop;
@@ -95,7 +95,7 @@ namespace DSMath
                 this.points[1, 2] = nwTop;
                 this.points[1, 3] = swTop;
             }
-            if (this.TexIndex[2] > -1)
+            if (this.TexIndex[2] > PANEL_ABSENT)
             {
                 //north
                 this.points[2, 0] = nwTop;
@@ -103,7 +103,7 @@ namespace DSMath
                 this.points[2, 2] = neBottom;
                 this.points[2, 3] = nwBottom;
             }
-            if (this.TexIndex[3] > -1)
+            if (this.TexIndex[3] > PANEL_ABSENT)
             {
                 //east
                 this.points[3, 0] = neTop;
@@ -111,7 +111,7 @@ namespace DSMath
                 this.points[3, 2] = seBottom;
                 this.points[3, 3] = neBottom;
             }
-            if (this.TexIndex[4] > -1)
+            if (this.TexIndex[4] > PANEL_ABSENT)
             {
                 //south
                 this.points[4, 0] = seTop;
@@ -119,7 +119,7 @@ namespace DSMath
                 this.points[4, 2] = swBottom;
                 this.points[4, 3] = seBottom;
             }
-            if (this.TexIndex[5] > -1)
+            if (this.TexIndex[5] > PANEL_ABSENT)
             {
                 //west
                 this.points[5, 0] = swTop;
@@ -130,7 +130,7 @@ namespace DSMath
 
             List<WallPart> parts = new List<WallPart>();
             for (int i = 0; i < 6; i++)
-                if (this.TexIndex[i] != -1)
+                if (this.TexIndex[i] != PANEL_ABSENT)
                     parts.Add(new WallPart(GetVector(i, 0), GetVector(i, 1),
                         GetVector(i, 2), GetVector(i, 3), this.TexIndex[i],
                         (i == 0 || i == 1)));
