@@ -205,11 +205,11 @@ namespace DSMapEditor
                 if (crucifix) RefreshWallSelection();
             }
 
-            int startx, endx;
+            int width, depth;
             // This assumes a document is loaded. Callers reach this point only after Document is
             // assigned, or behind a document null check.
-            document.GetMapExtents(out startx, out endx);
-            this.Text = string.Format("({0}, {1})", startx.ToString(), endx.ToString());
+            document.GetMapExtents(out width, out depth);
+            this.Text = string.Format("({0}, {1})", width, depth);
         }
 
         /// <summary>

@@ -130,7 +130,7 @@ public class Camera
 
         if (mYDiff != 0)
         {
-            mYDiff = (float)(mYDiff / this.m_sensitivity);
+            mYDiff = mYDiff / this.m_sensitivity;
             m_upDownTot -= mYDiff;
             // past the limit of one radian up or down, only the part that reaches it is turned
             if (m_upDownTot > 1)
@@ -149,7 +149,7 @@ public class Camera
 
         if (mXDiff != 0)
         {
-            mXDiff = (float)(mXDiff / this.m_sensitivity);
+            mXDiff = mXDiff / this.m_sensitivity;
             RotateView(mXDiff, 0, 1, 0);
         }
     }
@@ -259,7 +259,7 @@ public class Camera
     /// </summary>
     private float CalcSphereRadius()
     {
-        double ret;
+        float ret;
         if (m_fov < Math.PI / 2)
         {
             // Calculate the length of the second triangle side.
@@ -276,7 +276,7 @@ public class Camera
             //just return a valid value, we have no easy way of calculating
             //the radius without these trig functions.
             ret = this.m_farPlane;
-        return (float)ret;
+        return ret;
     }
 
     /// <summary>

@@ -41,6 +41,6 @@ public class GameTimer
     public float GetElapsedTime()
     {
         QueryPerformanceCounter(out now);
-        return (float)(now - last) / (float)freq;
+        return (float)(now - last) / freq;
     }
 }

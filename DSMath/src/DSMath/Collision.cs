@@ -20,7 +20,7 @@ namespace DSMath
         private static bool IntersectedPolygon(Vector[] vPoly, Vector[] vLine)
         {
             Vector normal = new Vector(0.0f, 0.0f, 0.0f);
-            float originDistance = (float)0.0;
+            float originDistance = 0.0f;
 
             if (!IntersectedPlane(vPoly, vLine, ref normal, ref originDistance))
             {
@@ -43,8 +43,8 @@ namespace DSMath
         /// </summary>
         private static bool IntersectedPlane(Vector[] vPoly, Vector[] vLine, ref Vector vNormal, ref float originDistance)
         {
-            float distance1 = (float)0.0;
-            float distance2 = (float)0.0;
+            float distance1 = 0.0f;
+            float distance2 = 0.0f;
 
             Vector A = vPoly[2] - vPoly[0];
             Vector B = vPoly[1] - vPoly[0];
@@ -70,10 +70,7 @@ namespace DSMath
         }
         private static float PlaneDistance(Vector Normal, Vector Point)
         {
-            float distance = 0.0f;
-
-            distance = -((Normal.X * Point.X) + (Normal.Y * Point.Y) + (Normal.Z * Point.Z));
-            return distance;
+            return -((Normal.X * Point.X) + (Normal.Y * Point.Y) + (Normal.Z * Point.Z));
 
         }
         /// <summary>

@@ -1,7 +1,3 @@
-using System.Drawing.Imaging;
-using System.Drawing.Drawing2D;
-using System.Windows.Forms;
-
 namespace DSMath
 {
     /// <summary>

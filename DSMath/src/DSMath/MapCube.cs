@@ -177,7 +177,6 @@ namespace DSMath
             ms.Position = 0;
             copy = (MapCube)bf.Deserialize(ms);
             ms.Close();
-            ms = null;
             return copy;
         }
     }

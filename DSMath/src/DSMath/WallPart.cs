@@ -110,7 +110,7 @@ namespace DSMath
         public override void CalculateDistance(Vector camCenterPos)
         {
             this.SphereDistance = (this.Position - camCenterPos).Magnitude();
-            this.Distance = (float)((Position - Cam.Position).Magnitude() / (Cam.FarPlane + 2.6f));
+            this.Distance = (Position - Cam.Position).Magnitude() / (Cam.FarPlane + 2.6f);
         }
     }
 }
